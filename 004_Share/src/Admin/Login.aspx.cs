@@ -32,7 +32,7 @@ namespace Share.Admin
             }
             if (CFun.Encrypt(pwd.Trim(), "Share").Equals(acc.LoginPwd))
             {
-                if ("Y".Equals(acc.isLock.ToString().ToUpper()))
+                if (acc.isLock)
                 {
                     MessageBox("抱歉，账号已锁定！");
                     return;

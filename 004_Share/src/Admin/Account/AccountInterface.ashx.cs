@@ -150,7 +150,7 @@ namespace Share.Admin.Account
                 order = "";
             string sorder = sort + " " + order;
             string ltlhUnion = "";
-            object[] param = new object[0];
+            object[] param = CFun.GetWhereParams(context);
             var dt = Bll.AccountBll.GetPageData(ref total, page, rows, field, where, sorder, ltlhUnion,param);
             string json = CFun.GetPageJson(page, rows, total, dt);
             return json;

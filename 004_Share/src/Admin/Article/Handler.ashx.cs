@@ -180,7 +180,7 @@ namespace Share.Admin.Article
                 order = "";
             string sorder = sort + " " + order;
             string ltlhUnion = "";
-            object[] param = new object[0];
+            object[] param = CFun.GetWhereParams(context);
             var dt = Bll.ArticleBll.GetPageData(ref total, page, rows, field, where, sorder, ltlhUnion, param);
             ChangeDt(dt);
             string json = CFun.GetPageJson(page, rows, total, dt);

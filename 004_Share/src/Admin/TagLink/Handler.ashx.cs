@@ -127,8 +127,8 @@ namespace Share.Admin.TagLink
             // With both parts empty this is a single space, which the data layer gets as the sort.
             string sort = sortField + " " + sortOrder;//排序
             string group = "";//分组字段，例如： id asc
-            object[] oParas = { };//查询参数
-            DataTable dt = TagLinkBll.GetPageData(out total, page, rows, flds, where, sort, group, oParas);
+            object[] oParas = CFun.GetWhereParams(context);//查询参数
+            DataTable dt = TagLinkBll.GetPageData(ref total, page, rows, flds, where, sort, group, oParas);
             string tmp = CFun.GetPageJson(page, rows, total, dt);
             return tmp;
         }

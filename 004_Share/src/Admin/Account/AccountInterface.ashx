@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="AccountInterface.ashx.cs" Class="Share.Admin.Account.Handler" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ArticleInterface.ashx.cs" Class="Share.Admin.Article.ArticleInterface" %>

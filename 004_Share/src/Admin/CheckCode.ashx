@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="CheckCode.ashx.cs" Class="Share.Admin.CheckCode" %>

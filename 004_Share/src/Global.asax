@@ -1,0 +1,1 @@
+<%@ Application Inherits="Share.Global" Language="C#" %>
