@@ -53,9 +53,8 @@ namespace Share.Admin.Systems
             //.NET相关资料
             try
             {
-                // WorkingSet is in bytes and integer division by 1048576 drops the fraction, so
-                // "N2" always shows ".00", e.g. 157286400 gives "150.00 MB".
-                this.aspnetn.Text = (System.Diagnostics.Process.GetCurrentProcess().WorkingSet / 1048576).ToString("N2") + " MB";
+                // WorkingSet is in bytes, shown in MB with two decimals, e.g. 157810688 gives "150.50 MB".
+                this.aspnetn.Text = (System.Diagnostics.Process.GetCurrentProcess().WorkingSet / 1048576.0).ToString("N2") + " MB";
             }
             catch
             {
@@ -70,9 +69,9 @@ namespace Share.Admin.Systems
             {
                 this.aspnetcpu.Text = "系统拒绝提供。";
             }
-            // TickCount is milliseconds since boot divided by 3600000 in integer math, so whole
-            // hours only; it wraps negative after about 24.9 days of uptime.
-            this.serverstart.Text = (Environment.TickCount / (3600 * 1000)).ToString("N2");
+            // TickCount is milliseconds since boot, shown in hours with two decimals; it wraps
+            // negative after about 24.9 days of uptime.
+            this.serverstart.Text = (Environment.TickCount / (3600 * 1000.0)).ToString("N2");
           
             try
             {

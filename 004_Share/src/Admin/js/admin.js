@@ -9,8 +9,11 @@ function formData(form) {
 function openForm(dlg, form, url, extra, done) {
     $.getJSON(url, function (data) {
         if (data.code) { $.messager.alert('提示', data.msg); return; }
-        $.each(data, function (k, v) { if (typeof v == 'boolean') data[k] = String(v); });
-        $(form).form('clear');
+        $.each(data, function (k, v) {
+            if (v === null) delete data[k];
+            else if (typeof v == 'boolean') data[k] = String(v);
+        });
+        $(form).form('reset');
         $(form).find('[name=hdAction]').val('edit');
         $(form).form('load', $.extend(data, extra));
         if (done) done(data);
