@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Globalization;
+using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -219,7 +220,7 @@ namespace Common
         public static string GetContentSummary(string html, int length, bool addDots)
         {
             string text = Regex.Replace(html ?? "", "<[^>]*>", "");
-            text = Regex.Replace(HttpUtility.HtmlDecode(text), @"\s+", " ").Trim();
+            text = Regex.Replace(WebUtility.HtmlDecode(text), @"\s+", " ").Trim();
             if (text.Length <= length)
                 return text;
             return text.Substring(0, length) + (addDots ? "..." : "");
