@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -99,29 +100,22 @@ namespace Common
         /// </summary>
         private static readonly string[] WhereFields = { "Kind" };
 
+        private static IEnumerable<string> FilledWhereFields(HttpContext context)
+        {
+            return WhereFields.Where(field => !string.IsNullOrEmpty(context.Request.Form[field]));
+        }
+
         /// <summary>
         /// 列表的查询条件，值用 ? 占位，由 GetWhereParams 按同样顺序给出
         /// </summary>
         public static string GetWhere(HttpContext context)
         {
-            List<string> list = new List<string>();
-            foreach (string field in WhereFields)
-            {
-                if (!string.IsNullOrEmpty(context.Request.Form[field]))
-                    list.Add(field + "=?");
-            }
-            return string.Join(" and ", list);
+            return string.Join(" and ", FilledWhereFields(context).Select(field => field + "=?"));
         }
 
         public static object[] GetWhereParams(HttpContext context)
         {
-            List<object> list = new List<object>();
-            foreach (string field in WhereFields)
-            {
-                if (!string.IsNullOrEmpty(context.Request.Form[field]))
-                    list.Add(context.Request.Form[field]);
-            }
-            return list.ToArray();
+            return FilledWhereFields(context).Select(field => (object)context.Request.Form[field]).ToArray();
         }
         #endregion
 
