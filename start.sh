@@ -35,6 +35,8 @@ http {
   server {
     listen 127.0.0.1:$port;
     root $site;
+    # 同 IIS：App_Data 和 bin 不对外
+    location ~* ^/(App_Data|bin)(/|\$) { return 404; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

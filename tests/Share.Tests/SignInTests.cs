@@ -70,6 +70,8 @@ namespace Share.Tests
             var notFound = browser.Get(missing.Headers.Location.ToString());
             Assert.Equal(HttpStatusCode.NotFound, notFound.StatusCode);
             Assert.Contains("您访问的页面不存在", notFound.Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.NotFound, browser.Get("/App_Data/Share.db").StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, browser.Get("/bin/Common.dll").StatusCode);
             string chat = browser.Text("/chat/Chat.html");
             Assert.Contains("<h3>在线咨询</h3>", chat);
             Assert.Contains("<form method=\"post\"", chat);
