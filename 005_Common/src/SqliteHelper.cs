@@ -84,10 +84,6 @@ namespace Common
             {
                 DataTable dt = new DataTable();
                 da.Fill(dt);
-                foreach (DataColumn col in dt.Columns)
-                {
-                    col.ReadOnly = false;
-                }
                 return dt;
             }
         }
