@@ -1,6 +1,7 @@
 /* Stand-in for Windows' kernel32 GlobalMemoryStatus, which Admin/Systems/WebInfo.aspx calls: built into the
-   site's bin as libkernel32.so, it fills MEMORY_INFO from sysinfo(2), each size clamped to 32 bits as the
-   Windows call does. */
+   site's bin as libkernel32.so, it fills MEMORY_INFO from sysinfo(2); as in Windows' MEMORYSTATUS, each size
+   is pointer-sized (SIZE_T). */
+#include <stddef.h>
 #include <stdint.h>
 #include <sys/sysinfo.h>
 
@@ -8,17 +9,17 @@ typedef struct
 {
     uint32_t dwLength;
     uint32_t dwMemoryLoad;
-    uint32_t dwTotalPhys;
-    uint32_t dwAvailPhys;
-    uint32_t dwTotalPageFile;
-    uint32_t dwAvailPageFile;
-    uint32_t dwTotalVirtual;
-    uint32_t dwAvailVirtual;
+    size_t dwTotalPhys;
+    size_t dwAvailPhys;
+    size_t dwTotalPageFile;
+    size_t dwAvailPageFile;
+    size_t dwTotalVirtual;
+    size_t dwAvailVirtual;
 } MEMORY_INFO;
 
-static uint32_t clamp(unsigned long long bytes)
+static size_t clamp(unsigned long long bytes)
 {
-    return bytes > UINT32_MAX ? UINT32_MAX : (uint32_t)bytes;
+    return bytes > SIZE_MAX ? SIZE_MAX : (size_t)bytes;
 }
 
 void GlobalMemoryStatus(MEMORY_INFO *mi)
@@ -37,7 +38,7 @@ void GlobalMemoryStatus(MEMORY_INFO *mi)
     /* the page file figures are Windows' commit limit: memory plus swap */
     mi->dwTotalPageFile = clamp(total + (unsigned long long)si.totalswap * si.mem_unit);
     mi->dwAvailPageFile = clamp(avail + (unsigned long long)si.freeswap * si.mem_unit);
-    /* a 64-bit process's address space is far past 32 bits */
-    mi->dwTotalVirtual = UINT32_MAX;
-    mi->dwAvailVirtual = UINT32_MAX;
+    /* a 64-bit process's user address space: 128 TiB, as on Windows x64 */
+    mi->dwTotalVirtual = clamp(1ULL << 47);
+    mi->dwAvailVirtual = clamp(1ULL << 47);
 }

@@ -65,6 +65,7 @@ namespace Share.Tests
             admin.Json(Account + "?src=save", "hdAction", "edit", "LoginID", "editme", "LoginPwd", "new");
             Assert.Equal(HttpStatusCode.Found, new Browser(site.BaseUrl).Login("editme", "new").StatusCode);
             Assert.Equal(HttpStatusCode.OK, new Browser(site.BaseUrl).Login("editme", "old").StatusCode);
+            Assert.Equal("对象为空！", (string)admin.Json(Account + "?src=save", "hdAction", "edit", "LoginID", "ghost")["msg"]);
         }
 
         [Fact]

@@ -39,6 +39,8 @@ namespace Share.Tests
             string id = (string)admin.Json(Rule + "?src=list&Kind=RuleA")["rows"][0]["ID"];
             Assert.Equal("删除成功1！", (string)admin.Json(Rule + "?src=delete", "ids", id)["msg"]);
             Assert.Equal(new[] { "20/y" }, Rules("RuleA"));
+            admin.Json(Rule + "?src=save", "Kind", "RuleB", "dataGridData", "");
+            admin.Json(Rule + "?src=save", "Kind", "RuleB", "dataGridData", "[{\"Svalue\":\"5\"}]");
             Assert.Equal(new[] { "1/b" }, Rules("RuleB"));
         }
 

@@ -32,6 +32,7 @@ namespace Share.Tests
             Browser admin = Browser.SignedIn(site);
             Assert.Equal("1", (string)admin.Json("/Admin/Account/AccountInterface.ashx?src=save", "hdAction", "add", "LoginID", "locked", "LoginPwd", "pw", "NickName", "L", "TypeID", "Administrator", "isLock", "true")["code"]);
             Assert.Contains("ShowMsg('抱歉，验证码有误！')", Body(new Browser(site.BaseUrl).Login("admin", "admin123", "0000")));
+            Assert.Contains("ShowMsg('抱歉，验证码有误！')", Body(new Browser(site.BaseUrl).PostBack("/Admin/Login.aspx", "loginName", "admin", "password", "admin123", "checkCode", "", "btnLogin", "登陆")));
             Assert.Contains("ShowMsg('抱歉，账号不存在！')", Body(new Browser(site.BaseUrl).Login("nobody", "admin123")));
             Assert.Contains("ShowMsg('抱歉，密码错误！')", Body(new Browser(site.BaseUrl).Login("admin", "wrong")));
             Browser locked = new Browser(site.BaseUrl);

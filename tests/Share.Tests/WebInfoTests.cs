@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -30,7 +31,8 @@ namespace Share.Tests
             Assert.Matches(@"^\d+(\.\d\d)? MB$", Label(html, "aspnetn"));
             Assert.Matches(@"^\d+\.\d\d$", Label(html, "serverstart"));
             Assert.Matches(@"^\d+ %$", Label(html, "LbdwMemoryLoad"));
-            Assert.Matches(@"^[\d.]+ MB$", Label(html, "LbdwTotalPhys"));
+            long kb = long.Parse(Regex.Match(File.ReadAllText("/proc/meminfo"), @"MemTotal:\s+(\d+) kB").Groups[1].Value);
+            Assert.Equal(Math.Round(kb / 1024.0, 2) + " MB", Label(html, "LbdwTotalPhys"));
             Assert.NotEqual("0 B", Label(html, "LbdwAvailPhys"));
             foreach (string id in new[] { "serverms", "servernet", "serverport", "servertime", "aspnetcpu", "prstart", "servernpath", "servers", "servera" })
                 Assert.NotEqual("", Label(html, id));

@@ -19,7 +19,7 @@ namespace Share.Admin
             string userName = loginName.Value;
             string pwd = password.Value;
             string code = checkCode.Value;
-            if (code.Trim().ToUpper() != Session["CheckCode"].ToString().ToUpper())
+            if (Session["CheckCode"] == null || code.Trim().ToUpper() != Session["CheckCode"].ToString().ToUpper())
             {
                 MessageBox("抱歉，验证码有误！");
                 return;

@@ -73,6 +73,8 @@ namespace Share.Admin.Account
             }
             else
             {
+                if (model == null)
+                    return CFun.ResultJson("0", "对象为空！");
                 string oldPwd = model.LoginPwd;
                 CFun.SetModelValue(model, context.Request.Form);
                 if (!string.IsNullOrEmpty(LoginPwd))

@@ -57,8 +57,8 @@ namespace Share.Admin.SysRule
             int iResult = 0;
             try
             {
-                string ss = "DELETE FROM SysRule WHERE Kind = ?";
-                SqliteHelper.ExecuteNonQuery(ss,"",Kind);
+                // 每一行都读好了才删旧规则，坏数据不会让旧规则丢失
+                List<Model.SysRule> models = new List<Model.SysRule>();
                 foreach (DataRow item in dt.Rows)
                 {
                     Model.SysRule model = new Model.SysRule();
@@ -68,6 +68,12 @@ namespace Share.Admin.SysRule
                     model.Mark = item["Mark"].ToString();
                     model.Rvalue = item["Rvalue"].ToString();
                     model.Svalue = Encode.ConvertDouble(item["Svalue"].ToString());
+                    models.Add(model);
+                }
+                string ss = "DELETE FROM SysRule WHERE Kind = ?";
+                SqliteHelper.ExecuteNonQuery(ss,"",Kind);
+                foreach (Model.SysRule model in models)
+                {
                     iResult = Bll.SysRuleBll.Add(model);
                 }
             }

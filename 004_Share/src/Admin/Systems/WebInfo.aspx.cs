@@ -83,16 +83,16 @@ namespace Share.Admin.Systems
             }
             this.cpuc.Text = Environment.GetEnvironmentVariable("NUMBER_OF_PROCESSORS");
             this.cputype.Text = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER");
-            // GlobalMemoryStatus fills this struct in place; each field is a 32-bit uint, so byte
-            // totals above 4 GB cannot be held.
+            // GlobalMemoryStatus fills this struct in place; the sizes are pointer-sized (SIZE_T), so
+            // a 64-bit process gets byte totals above 4 GB.
             MEMORY_INFO mi = new MEMORY_INFO();
             GlobalMemoryStatus(ref mi);
             this.LbdwMemoryLoad.Text = mi.dwMemoryLoad + " %";
-            this.LbdwTotalPhys.Text =dFileSize(mi.dwTotalPhys );
-            this.LbdwAvailPhys.Text = dFileSize(mi.dwAvailPhys);
-            this.LbdwTotalPageFile.Text = dFileSize(mi.dwTotalPageFile);
-            this.LbdwAvailPageFile.Text = dFileSize(mi.dwAvailPageFile);
-            this.LbdwTotalVirtual.Text = dFileSize(mi.dwTotalVirtual);
+            this.LbdwTotalPhys.Text =dFileSize((ulong)mi.dwTotalPhys );
+            this.LbdwAvailPhys.Text = dFileSize((ulong)mi.dwAvailPhys);
+            this.LbdwTotalPageFile.Text = dFileSize((ulong)mi.dwTotalPageFile);
+            this.LbdwAvailPageFile.Text = dFileSize((ulong)mi.dwAvailPageFile);
+            this.LbdwTotalVirtual.Text = dFileSize((ulong)mi.dwTotalVirtual);
             this.serverppath.Text = Request.ServerVariables["APPL_PHYSICAL_PATH"];
             this.servernpath.Text = Request.ServerVariables["path_translated"];
             this.servers.Text = Session.Contents.Count.ToString();
@@ -130,12 +130,12 @@ namespace Share.Admin.Systems
         {
             public uint dwLength;//当前结构体大小 
             public uint dwMemoryLoad;//当前内存使用率
-            public uint dwTotalPhys;//总计物理内存大小
-            public uint dwAvailPhys;//可用物理内存大小 
-            public uint dwTotalPageFile;//总计交换文件大小 
-            public uint dwAvailPageFile;//尚可交换文件大小 
-            public uint dwTotalVirtual;//总计虚拟内存大小 
-            public uint dwAvailVirtual;//尚可用虚拟内存大小 
+            public UIntPtr dwTotalPhys;//总计物理内存大小
+            public UIntPtr dwAvailPhys;//可用物理内存大小 
+            public UIntPtr dwTotalPageFile;//总计交换文件大小 
+            public UIntPtr dwAvailPageFile;//尚可交换文件大小 
+            public UIntPtr dwTotalVirtual;//总计虚拟内存大小 
+            public UIntPtr dwAvailVirtual;//尚可用虚拟内存大小 
         }
 
         /// <summary>

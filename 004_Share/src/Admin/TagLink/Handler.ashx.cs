@@ -62,6 +62,7 @@ namespace Share.Admin.TagLink
             }
             else
             {
+                if (model == null) return CFun.ResultJson("0", "对象为空！");
                 CFun.SetModelValue(model, context.Request.Form);
                 result = TagLinkBll.Update(model);
             }

@@ -72,6 +72,7 @@ namespace Share.Admin.Tree
             }
             else
             {
+                if (model == null) return CFun.ResultJson("0", "对象为空！");
                 CFun.SetModelValue(model, context.Request.Form);
                 result = SysTypeBll.Update(model);
             }
@@ -170,7 +171,7 @@ namespace Share.Admin.Tree
                     string pName = dr["PName"].ToString();
                     string pValue = dr["value"].ToString();
                     string kind = dr["kind"].ToString();
-                    result = ModifyProperty(pName, pValue,kind);
+                    result += ModifyProperty(pName, pValue,kind);
                 }
 
             }
@@ -181,7 +182,7 @@ namespace Share.Admin.Tree
                 return CFun.ResultJson("0", ex.Message);
             }
             string msg = (result == 0) ? "保存失败！" : "保存成功！";
-            return CFun.ResultJson("1", msg);
+            return CFun.ResultJson(result == 0 ? "0" : "1", msg);
         }
 
         //修改属性
