@@ -103,7 +103,7 @@ namespace Share.Admin.Account
         /// <returns></returns>
         private string Delete(HttpContext context)
         {
-            int iMaxLsh = 0;
+            int iCount = 0;
             string ids = CFun.GetString("ids", context);
             int iResult = 0;
             foreach (var ID in ids.Split(','))
@@ -111,10 +111,10 @@ namespace Share.Admin.Account
                 iResult = Bll.AccountBll.Delete(ID);
                 if (iResult > 0)
                 {
-                    iMaxLsh++;
+                    iCount++;
                 }
             }
-            return CFun.ResultJson("1", string.Format("删除成功{0}！", iMaxLsh));
+            return CFun.ResultJson("1", string.Format("删除成功{0}！", iCount));
         }
         /// <summary>
         /// 用户实体
@@ -151,9 +151,9 @@ namespace Share.Admin.Account
             if (!"asc".Equals(order, StringComparison.OrdinalIgnoreCase) && !"desc".Equals(order, StringComparison.OrdinalIgnoreCase))
                 order = "";
             string sorder = sort + " " + order;
-            string ltlhUnion = "";
+            string dbName = "";
             object[] param = CFun.GetWhereParams(context);
-            var dt = Bll.AccountBll.GetPageData(ref total, page, rows, field, where, sorder, ltlhUnion,param);
+            var dt = Bll.AccountBll.GetPageData(ref total, page, rows, field, where, sorder, dbName,param);
             string json = CFun.GetPageJson(page, rows, total, dt);
             return json;
         }

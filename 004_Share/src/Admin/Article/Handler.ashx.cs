@@ -58,7 +58,7 @@ namespace Share.Admin.Article
 
         private string Delcomment(HttpContext context)
         {
-            int iMaxLsh = 0;
+            int iCount = 0;
             string ids = CFun.GetString("ids", context);
             int iResult = 0;
             foreach (var ID in ids.Split(','))
@@ -66,10 +66,10 @@ namespace Share.Admin.Article
                 iResult = Bll.CommentBll.Delete(ID);
                 if (iResult > 0)
                 {
-                    iMaxLsh++;
+                    iCount++;
                 }
             }
-            return CFun.ResultJson("1", string.Format("删除成功{0}！", iMaxLsh));
+            return CFun.ResultJson("1", string.Format("删除成功{0}！", iCount));
         }
         private string GetCommentList()
         {
@@ -125,7 +125,7 @@ namespace Share.Admin.Article
         /// <returns></returns>
         private string Delete(HttpContext context)
         {
-            int iMaxLsh = 0;
+            int iCount = 0;
             string ids = CFun.GetString("ids", context);
             int iResult = 0;
             foreach (var ID in ids.Split(','))
@@ -133,10 +133,10 @@ namespace Share.Admin.Article
                 iResult = Bll.ArticleBll.Delete(ID);
                 if (iResult > 0)
                 {
-                    iMaxLsh++;
+                    iCount++;
                 }
             }
-            return CFun.ResultJson("1", string.Format("删除成功{0}！", iMaxLsh));
+            return CFun.ResultJson("1", string.Format("删除成功{0}！", iCount));
         }
         /// <summary>
         /// 文章实体
@@ -179,9 +179,9 @@ namespace Share.Admin.Article
             if (!"asc".Equals(order, StringComparison.OrdinalIgnoreCase) && !"desc".Equals(order, StringComparison.OrdinalIgnoreCase))
                 order = "";
             string sorder = sort + " " + order;
-            string ltlhUnion = "";
+            string dbName = "";
             object[] param = CFun.GetWhereParams(context);
-            var dt = Bll.ArticleBll.GetPageData(ref total, page, rows, field, where, sorder, ltlhUnion, param);
+            var dt = Bll.ArticleBll.GetPageData(ref total, page, rows, field, where, sorder, dbName, param);
             ChangeDt(dt);
             string json = CFun.GetPageJson(page, rows, total, dt);
             return json;

@@ -70,8 +70,8 @@ namespace Share.Admin.SysRule
                     model.Svalue = Encode.ConvertDouble(item["Svalue"].ToString());
                     models.Add(model);
                 }
-                string ss = "DELETE FROM SysRule WHERE Kind = ?";
-                SqliteHelper.ExecuteNonQuery(ss,"",Kind);
+                string sql = "DELETE FROM SysRule WHERE Kind = ?";
+                SqliteHelper.ExecuteNonQuery(sql,"",Kind);
                 foreach (Model.SysRule model in models)
                 {
                     iResult = Bll.SysRuleBll.Add(model);
@@ -91,7 +91,7 @@ namespace Share.Admin.SysRule
         /// <returns></returns>
         private string Delete(HttpContext context)
         {
-            int iMaxLsh = 0;
+            int iCount = 0;
             string ids = CFun.GetString("ids", context);
             int iResult = 0;
             foreach (var ID in ids.Split(','))
@@ -99,10 +99,10 @@ namespace Share.Admin.SysRule
                 iResult = Bll.SysRuleBll.Delete(ID);
                 if (iResult > 0)
                 {
-                    iMaxLsh++;
+                    iCount++;
                 }
             }
-            return CFun.ResultJson("1", string.Format("删除成功{0}！", iMaxLsh));
+            return CFun.ResultJson("1", string.Format("删除成功{0}！", iCount));
         }
         /// <summary>
         /// 实体
@@ -148,9 +148,9 @@ namespace Share.Admin.SysRule
                 where = " Kind=? ";
             }
             string sorder = " Svalue asc";
-            string ltlhUnion = "";
+            string dbName = "";
             object[] param = new object[] { Kind };
-            var dt = Bll.SysRuleBll.GetPageData(ref total, page, rows, field, where, sorder, ltlhUnion, param);
+            var dt = Bll.SysRuleBll.GetPageData(ref total, page, rows, field, where, sorder, dbName, param);
             string json = CFun.GetPageJson(page, rows, total, dt);
             return json;
         }

@@ -92,7 +92,7 @@ namespace Share.Admin.Systems
         /// <returns></returns>
         private string Delete(HttpContext context)
         {
-            int iMaxLsh = 0;
+            int iCount = 0;
             string ids = CFun.GetString("ids", context);
             int iResult = 0;
             foreach (var ID in ids.Split(','))
@@ -100,10 +100,10 @@ namespace Share.Admin.Systems
                 iResult = Bll.TagLinkBll.Delete(ID);
                 if (iResult > 0)
                 {
-                    iMaxLsh++;
+                    iCount++;
                 }
             }
-            return CFun.ResultJson("1", string.Format("删除成功{0}！", iMaxLsh));
+            return CFun.ResultJson("1", string.Format("删除成功{0}！", iCount));
         }
         /// <summary>
         /// 实体

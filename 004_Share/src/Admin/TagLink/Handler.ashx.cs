@@ -127,9 +127,9 @@ namespace Share.Admin.TagLink
             if (!string.Equals(sortOrder, "asc", StringComparison.OrdinalIgnoreCase) && !string.Equals(sortOrder, "desc", StringComparison.OrdinalIgnoreCase)) sortOrder = "";
             // With both parts empty this is a single space, which the data layer gets as the sort.
             string sort = sortField + " " + sortOrder;//排序
-            string group = "";//分组字段，例如： id asc
+            string dbName = "";
             object[] oParas = CFun.GetWhereParams(context);//查询参数
-            DataTable dt = TagLinkBll.GetPageData(ref total, page, rows, flds, where, sort, group, oParas);
+            DataTable dt = TagLinkBll.GetPageData(ref total, page, rows, flds, where, sort, dbName, oParas);
             string tmp = CFun.GetPageJson(page, rows, total, dt);
             return tmp;
         }
