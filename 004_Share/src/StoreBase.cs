@@ -26,7 +26,7 @@ namespace Share
 
         public StoreBase()
         {
-            if (IsAdminLogin())
+            if (IsNotLoggedIn())
             {
                 System.Web.HttpContext.Current.Response.Write(CFun.ResultJson("nologin", "请重新登陆！"));
                 System.Web.HttpContext.Current.Response.End();
@@ -37,7 +37,7 @@ namespace Share
         /// 检查登陆状态
         /// </summary>
         /// <returns></returns>
-        public bool IsAdminLogin()
+        public bool IsNotLoggedIn()
         {
             string passport = CookieHelper.GetCookie("LoginID");
             if (string.IsNullOrEmpty(passport))

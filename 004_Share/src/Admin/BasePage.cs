@@ -26,13 +26,13 @@ namespace Share.Admin
         }
         public BasePage()
         { 
-        this.Load += new EventHandler(IsLogin);
+        this.Load += new EventHandler(CheckLogin);
         }
                          
 
-        public void IsLogin(object sender, EventArgs e)
+        public void CheckLogin(object sender, EventArgs e)
         {
-            if (IsAdminLogin())
+            if (IsNotLoggedIn())
             {
                 string path = System.Configuration.ConfigurationManager.AppSettings["AdminPath"].ToString();
                 Response.Write("<script>top.location.href='/" + path + "/Login.aspx'</script>");
@@ -44,7 +44,7 @@ namespace Share.Admin
         /// 检查登陆状态
         /// </summary>
         /// <returns></returns>
-        public bool IsAdminLogin()
+        public bool IsNotLoggedIn()
         {
             string passport = CookieHelper.GetCookie("LoginID");
             if (String.IsNullOrEmpty(passport))

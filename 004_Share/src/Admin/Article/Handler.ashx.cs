@@ -192,7 +192,7 @@ namespace Share.Admin.Article
             foreach (DataRow row in dtOld.Rows)
             {
                 string articleID = row["ID"] as string;
-                row["PlCount"] = GetComment(articleID);
+                row["PlCount"] = GetCommentCount(articleID);
             }
 
         }
@@ -204,7 +204,7 @@ namespace Share.Admin.Article
             return CFun.ResultJson("1", k);
         }
 
-        public int GetComment(string id)
+        public int GetCommentCount(string id)
         {
             int plCount = 0;
             DataTable dt = Bll.ArticleBll.GetComment(id);
