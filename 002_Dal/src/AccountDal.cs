@@ -88,7 +88,6 @@ namespace Dal
 			string strSql = "select LoginID,LoginPwd,NickName,TypeID,isLock"
 				+ " from Account"
 				+ " where LoginID = ?";
-			Model.Account model=new Model.Account();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;

@@ -105,7 +105,6 @@ namespace Dal
 			string strSql = "select ID,Title,CreateDate,Contents,Author,IsLock,KeyWord,Sort,TypeID,Click,Kind,Introduction"
 				+ " from Article"
 				+ " where ID = ?";
-			Model.Article model=new Model.Article();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;

@@ -60,7 +60,6 @@ namespace Dal
 			string strSql = "select ID,CID,Name,Contents,AddTime,Title,UrlReferrer"
 				+ " from Comment"
 				+ " where ID = ?";
-			Model.Comment model=new Model.Comment();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;

@@ -81,7 +81,6 @@ namespace Dal
 			string strSql = "select ID,Svalue,Rvalue,Rate,Kind,Mark"
 				+ " from SysRule"
 				+ " where ID = ?";
-			Model.SysRule model=new Model.SysRule();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;

@@ -91,7 +91,6 @@ namespace Dal
 			string strSql = "select Depth,IsShow,Kind,ParentID,RootID,Sort,TypeID,TypeName"
 				+ " from SysType"
 				+ " where TypeID = ?";
-			Model.SysType model=new Model.SysType();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;

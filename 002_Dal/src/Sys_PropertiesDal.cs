@@ -54,7 +54,6 @@ namespace Dal
 			string strSql = "select PValue,PText,Sort,IsLock,Kind,editor,PName"
 				+ " from Sys_Properties"
 				+ " where PName = ? and Kind = ?";
-			Model.Sys_Properties model=new Model.Sys_Properties();
 			object[] parameters = new object[2];
 			
 			parameters[0] = id;

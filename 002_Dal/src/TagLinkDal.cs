@@ -95,7 +95,6 @@ namespace Dal
 			string strSql = "select ID,Title,SortID,Url,Target,ParentID,Kind,IsLock,Style,ImageUrl"
 				+ " from TagLink"
 				+ " where ID = ?";
-			Model.TagLink model=new Model.TagLink();
 			object[] parameters = new object[1];
 			
 			parameters[0] = id;
@@ -121,7 +120,6 @@ namespace Dal
 			string strSql = "select ID,Title,SortID,Url,Target,ParentID,Kind,IsLock,Style,ImageUrl"
 				+ " from TagLink"
 				+ " where Title = ?";
-			Model.TagLink model=new Model.TagLink();
 			object[] parameters = new object[1];
 			
 			parameters[0] = name;

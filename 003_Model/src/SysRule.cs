@@ -41,11 +41,11 @@ namespace Model
             set { rate = value; }
         }
 
-        private string sys_ruleKind;   //规则类型（代理商规则  经销商规则）
+        private string kind;   //规则类型（代理商规则  经销商规则）
         public string Kind
         {
-            get { return sys_ruleKind; }
-            set { sys_ruleKind = value; }
+            get { return kind; }
+            set { kind = value; }
         }
 
         /// <summary>

@@ -144,8 +144,7 @@ namespace Share.Admin.Systems
         /// </summary>
         protected void btnys_Click(object sender, EventArgs e)
         {
-            bool vb = Common.SqliteHelper.VACUUMDB(this.dbName.Value.ToString());
-            if (vb)
+            if (Common.SqliteHelper.VACUUMDB(this.dbName.Value))
             {
                 this.lblShow.Text = "压缩成功！";
             }

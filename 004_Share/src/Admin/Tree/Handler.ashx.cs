@@ -153,7 +153,6 @@ namespace Share.Admin.Tree
         {
             string sql = "SELECT PName, PValue as value,PText as name, Kind, editor FROM Sys_Properties";
             DataTable dt = SqliteHelper.ExecuteDataTable(sql);
-            JArray array = new JArray();
             string json = CFun.GetSysPropertyJson(dt.Rows.Count, dt);
             return json;
         }
